@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Brisalin.LANLEVO.PRD.Basics.BaseLibrary;
 
 namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 {

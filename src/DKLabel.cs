@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Brisalin.LANLEVO.PRD.Basics.BaseLibrary;
 
 namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 {

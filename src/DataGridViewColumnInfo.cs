@@ -3,8 +3,8 @@ using System.Windows.Forms;
 namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 {
     /// <summary>
-    /// Stored in user settings as binary, so the class must stay serializable and every property,
-    /// including the cell style, must serialize with it.
+    /// Stored in user settings as binary, so the class must stay serializable. DataGridViewCellStyle
+    /// is not serializable, so DefaultCellStyle is left unset when a layout is saved.
     /// </summary>
     [Serializable]
     internal sealed class DataGridViewColumnInfo
