@@ -4,7 +4,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 {
     /// <summary>
     /// Stored in user settings as binary, so the class must stay serializable. DataGridViewCellStyle
-    /// is not serializable, so DefaultCellStyle is left unset when a layout is saved.
+    /// is not serializable, so the cell style is not stored with the other properties.
     /// </summary>
     [Serializable]
     internal sealed class DataGridViewColumnInfo
@@ -16,7 +16,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         public Int32 Width { get; set; }
         public bool Visible { get; set; }
 
-        public DataGridViewCellStyle DefaultCellStyle { get; set; }
+        [NonSerialized]
+        private DataGridViewCellStyle _defaultCellStyle;
+        public DataGridViewCellStyle DefaultCellStyle { get { return _defaultCellStyle; } set { _defaultCellStyle = value; } }
         public bool Frozen { get; set; }
     }
 }

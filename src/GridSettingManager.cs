@@ -51,7 +51,6 @@ namespace Brisalin.LANLEVO.PRD.Basics.Library
         {
             DataGridViewSettings settings = GetSettings(key);
 
-            // DataGridViewCellStyle不能序列化，所以DefaultCellStyle不保存。
             settings.DataGridViewColumnInfos = grid.Columns.Cast<DataGridViewColumn>()
                 .OrderBy(column => column.DisplayIndex)
                 .Select(column => new DataGridViewColumnInfo

@@ -1,0 +1,132 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
+{
+    /// <summary>
+    /// Drives shown controls as a user would: pumps the message loop, sends keys to the focused
+    /// control and sends mouse messages to a control's window procedure.
+    /// </summary>
+    internal static class UI
+    {
+        private const int WM_KEYDOWN = 0x0100;
+        private const int WM_KEYUP = 0x0101;
+        private const int WM_CHAR = 0x0102;
+        private const int WM_MOUSEMOVE = 0x0200;
+        private const int WM_LBUTTONDOWN = 0x0201;
+        private const int WM_LBUTTONUP = 0x0202;
+        private const int WM_LBUTTONDBLCLK = 0x0203;
+
+        public static void Pump(int milliseconds = 50)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+            while (DateTime.Now < end);
+        }
+
+        public static Form Show(Form form)
+        {
+            form.StartPosition = FormStartPosition.Manual;
+            form.Location = new Point(20, 20);
+            form.Show();
+            form.Activate();
+            Pump(200);
+            return form;
+        }
+
+        private const BindingFlags Any = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        private static readonly Type XplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+
+        /// <summary>
+        /// The control that has the keyboard focus (an inner part of a combo box, say).
+        /// </summary>
+        public static Control FocusedControl
+        {
+            get { return Control.FromHandle((IntPtr)XplatUI.GetMethod("GetFocus", Any).Invoke(null, null)); }
+        }
+
+        /// <summary>
+        /// Posts a message to the focused window, so the message loop handles it as it handles
+        /// input: pre-processing (command and dialog keys) first, then the window procedure.
+        /// </summary>
+        private static void Post(int msg, int wParam)
+        {
+            Type msgType = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo post = XplatUI.GetMethod("PostMessage", Any, null, new Type[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
+            post.Invoke(null, new object[] { FocusedControl.Handle, Enum.ToObject(msgType, msg), (IntPtr)wParam, (IntPtr)1 });
+            Pump(10);
+        }
+
+        /// <summary>
+        /// Presses and releases one key; a printable character also sends its WM_CHAR.
+        /// </summary>
+        public static void Key(Keys key, char ch = '\0')
+        {
+            Post(WM_KEYDOWN, (int)key);
+            if (ch != '\0')
+            {
+                Post(WM_CHAR, ch);
+            }
+            Post(WM_KEYUP, (int)key);
+        }
+
+        /// <summary>
+        /// Focuses the control and types the text one key at a time.
+        /// </summary>
+        public static void Type(Control control, string text)
+        {
+            control.Focus();
+            Pump();
+            foreach (char ch in text)
+            {
+                // The message loop makes a WM_CHAR of its own from a letter's key code, so the
+                // character goes with no key code and comes only from the WM_CHAR sent here.
+                Key(Keys.None, ch);
+            }
+            Pump();
+        }
+
+        public static void Send(Control control, int msg, Point p, int buttons = 0)
+        {
+            Message m = Message.Create(control.Handle, msg, (IntPtr)buttons, (IntPtr)((p.Y << 16) | (p.X & 0xFFFF)));
+            object[] args = new object[] { m };
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, args);
+            Pump(20);
+        }
+
+        public static void Move(Control control, Point p)
+        {
+            Send(control, WM_MOUSEMOVE, p);
+        }
+
+        public static void Click(Control control, Point p)
+        {
+            Send(control, WM_MOUSEMOVE, p);
+            Send(control, WM_LBUTTONDOWN, p, 1);
+            Send(control, WM_LBUTTONUP, p);
+        }
+
+        public static void DoubleClick(Control control, Point p)
+        {
+            Click(control, p);
+            Send(control, WM_LBUTTONDBLCLK, p, 1);
+            Send(control, WM_LBUTTONUP, p);
+        }
+
+        public static void Drag(Control control, Point from, Point to)
+        {
+            Send(control, WM_MOUSEMOVE, from);
+            Send(control, WM_LBUTTONDOWN, from, 1);
+            Send(control, WM_MOUSEMOVE, to, 1);
+            Send(control, WM_LBUTTONUP, to);
+        }
+    }
+}
