@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -19,6 +22,60 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
         private const int WM_LBUTTONDOWN = 0x0201;
         private const int WM_LBUTTONUP = 0x0202;
         private const int WM_LBUTTONDBLCLK = 0x0203;
+
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+
+        private static readonly Thread UIThread = StartUIThread();
+
+        private static Thread StartUIThread()
+        {
+            Thread thread = new Thread(delegate ()
+            {
+                foreach (Action action in Work.GetConsumingEnumerable())
+                {
+                    action();
+                }
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return thread;
+        }
+
+        /// <summary>
+        /// Runs a test's body on the one thread that owns every window, and rethrows its failure.
+        /// </summary>
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            using (ManualResetEvent done = new ManualResetEvent(false))
+            {
+                Work.Add(delegate
+                {
+                    try
+                    {
+                        body();
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                    finally
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                        {
+                            form.Dispose();
+                        }
+                        done.Set();
+                    }
+                });
+                done.WaitOne();
+            }
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
 
         public static void Pump(int milliseconds = 50)
         {
@@ -54,14 +111,17 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
         }
 
         /// <summary>
-        /// Posts a message to the focused window, so the message loop handles it as it handles
-        /// input: pre-processing (command and dialog keys) first, then the window procedure.
+        /// Hands a key message to the focused window as the message loop does: pre-processing
+        /// (command and dialog keys) first, then the window procedure.
         /// </summary>
         private static void Post(int msg, int wParam)
         {
-            Type msgType = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            MethodInfo post = XplatUI.GetMethod("PostMessage", Any, null, new Type[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
-            post.Invoke(null, new object[] { FocusedControl.Handle, Enum.ToObject(msgType, msg), (IntPtr)wParam, (IntPtr)1 });
+            Control target = FocusedControl;
+            Message m = Message.Create(target.Handle, msg, (IntPtr)wParam, (IntPtr)1);
+            if (msg == WM_KEYUP || !target.PreProcessMessage(ref m))
+            {
+                WndProc(target, m);
+            }
             Pump(10);
         }
 
@@ -87,19 +147,20 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
             Pump();
             foreach (char ch in text)
             {
-                // The message loop makes a WM_CHAR of its own from a letter's key code, so the
-                // character goes with no key code and comes only from the WM_CHAR sent here.
-                Key(Keys.None, ch);
+                Key(char.IsLetterOrDigit(ch) ? (Keys)char.ToUpperInvariant(ch) : Keys.None, ch);
             }
             Pump();
         }
 
         public static void Send(Control control, int msg, Point p, int buttons = 0)
         {
-            Message m = Message.Create(control.Handle, msg, (IntPtr)buttons, (IntPtr)((p.Y << 16) | (p.X & 0xFFFF)));
-            object[] args = new object[] { m };
-            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, args);
+            WndProc(control, Message.Create(control.Handle, msg, (IntPtr)buttons, (IntPtr)((p.Y << 16) | (p.X & 0xFFFF))));
             Pump(20);
+        }
+
+        private static void WndProc(Control control, Message m)
+        {
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { m });
         }
 
         public static void Move(Control control, Point p)
