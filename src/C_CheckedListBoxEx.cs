@@ -382,6 +382,30 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         }
 
         /// <summary>
+        /// 鼠标弹起事件
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            // Where the click toggles the item while the mouse-up is handled (as on Mono, which
+            // sends no WmReflectCommand), the state is compared before and after to raise
+            // ItemChecked.
+            int index = IndexFromPoint(e.Location);
+            if (index < 0 || index >= Items.Count)
+            {
+                base.OnMouseUp(e);
+                return;
+            }
+            CheckState currentValue = GetItemCheckState(index);
+            base.OnMouseUp(e);
+            CheckState newValue = GetItemCheckState(index);
+            if (newValue != currentValue)
+            {
+                OnItemChecked(new ItemCheckEventArgs(index, newValue, currentValue));
+            }
+        }
+
+        /// <summary>
         /// 鼠标点击事件
         /// </summary>
         /// <param name="m"></param>
