@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
+{
+    public class GridTests
+    {
+        private static C_DataGridView Grid(DataTable table, params DataGridViewColumn[] columns)
+        {
+            C_DataGridView grid = new C_DataGridView { AutoGenerateColumns = false, AllowUserToAddRows = false, Size = new Size(600, 200) };
+            grid.Columns.AddRange(columns);
+            Form form = new Form { ClientSize = new Size(620, 220) };
+            form.Controls.Add(grid);
+            UI.Show(form);
+            grid.DataSource = table;
+            UI.Pump(100);
+            return grid;
+        }
+
+        [Fact]
+        public void Job22_CheckBoxColumn()
+        {
+            UI.Run(delegate
+            {
+                DataTable table = new DataTable();
+                table.Columns.Add("SEL", typeof(bool));
+                table.Rows.Add(false);
+                table.Rows.Add(false);
+                C_DGV_Column_CheckBox column = new C_DGV_Column_CheckBox { Name = "SEL", DataPropertyName = "SEL" };
+                C_DataGridView grid = Grid(table, column);
+                DataGridViewCheckBoxCellEx first = (DataGridViewCheckBoxCellEx)grid.Rows[0].Cells[0];
+                DataGridViewCheckBoxCellEx second = (DataGridViewCheckBoxCellEx)grid.Rows[1].Cells[0];
+
+                // A cell's Checked commits at once and the header follows the rows.
+                first.Checked = true;
+                Assert.Equal(true, table.Rows[0]["SEL"]);
+                Assert.Equal(CheckState.Indeterminate, column.HeaderCellEx.CheckedAllState);
+                second.Checked = true;
+                Assert.Equal(CheckState.Checked, column.HeaderCellEx.CheckedAllState);
+                Assert.True(column.IsCheckedAll);
+
+                // The header's state is pushed to every row.
+                column.HeaderCellEx.CheckedAllState = CheckState.Unchecked;
+                Assert.Equal(new object[] { false, false }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
+                column.HeaderCellEx.CheckedAllState = CheckState.Indeterminate;
+                Assert.Equal(new object[] { true, true }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
+                second.Checked = false;
+                Assert.Equal(CheckState.Indeterminate, column.HeaderCellEx.CheckedAllState);
+                first.Checked = false;
+                Assert.Equal(CheckState.Unchecked, column.HeaderCellEx.CheckedAllState);
+                grid.FindForm().Close();
+            });
+        }
+
+        [Fact]
+        public void Job23_GridColumnsWithEditors()
+        {
+            UI.Run(delegate
+            {
+                DataTable fruits = new DataTable();
+                fruits.Columns.Add("CODE");
+                fruits.Columns.Add("NAME");
+                fruits.Rows.Add("1", "Apple");
+                fruits.Rows.Add("2", "Banana");
+
+                DataTable table = new DataTable();
+                table.Columns.Add("CODE");
+                table.Columns.Add("AMOUNT", typeof(double));
+                table.Columns.Add("FRUIT");
+                table.Columns.Add("PICK");
+                table.Columns.Add("BAR");
+                table.Columns.Add("DAY", typeof(DateTime));
+                table.Rows.Add("ab", 1234.5, "1", "", "", new DateTime(2026, 1, 2));
+
+                C_DataGridView grid = Grid(table,
+                    new C_DGV_Column_Code { DataPropertyName = "CODE", MaxInputLength = 4 },
+                    new C_DGV_Column_Digital { DataPropertyName = "AMOUNT", Number = new Point(5, 2), MaxValue = 99999.99m, MinValue = -99999.99m },
+                    new C_DGV_Column_ListBoxComboBox { DataPropertyName = "FRUIT", DataSource = fruits, DisplayMember = "NAME", ValueMember = "CODE" },
+                    new C_DGV_Column_DropDownList { DataPropertyName = "PICK", DataSource = fruits, DisplayMember = "NAME", ValueMember = "CODE" },
+                    new DataGridViewColumn(new C_DGV_Cell_BarCode()) { DataPropertyName = "BAR" });
+
+                Assert.Equal("1,234.50", grid.Rows[0].Cells[1].FormattedValue);
+                Assert.Equal("Apple", grid.Rows[0].Cells[2].FormattedValue);
+
+                // The editors are not opened here: Mono's DataGridViewTextBoxCell puts its own text
+                // box in place of any editor of a cell derived from it.
+                table.Rows[0]["AMOUNT"] = DBNull.Value;
+                table.Rows[0]["FRUIT"] = "9";
+                Assert.Equal("", grid.Rows[0].Cells[1].FormattedValue);
+                Assert.Null(grid.Rows[0].Cells[2].FormattedValue);
+                grid.FindForm().Close();
+            });
+        }
+    }
+}
