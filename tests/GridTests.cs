@@ -21,6 +21,11 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
             return grid;
         }
 
+        private static Point Centre(Rectangle r)
+        {
+            return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+        }
+
         [Fact]
         public void Job22_CheckBoxColumn()
         {
@@ -32,26 +37,36 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 table.Rows.Add(false);
                 C_DGV_Column_CheckBox column = new C_DGV_Column_CheckBox { Name = "SEL", DataPropertyName = "SEL" };
                 C_DataGridView grid = Grid(table, column);
-                DataGridViewCheckBoxCellEx first = (DataGridViewCheckBoxCellEx)grid.Rows[0].Cells[0];
-                DataGridViewCheckBoxCellEx second = (DataGridViewCheckBoxCellEx)grid.Rows[1].Cells[0];
+                Rectangle header = grid.GetCellDisplayRectangle(0, -1, false);
+                Func<int, Point> cell = row =>
+                {
+                    Rectangle r = grid.GetCellDisplayRectangle(0, row, false);
+                    return new Point(r.X + 4, r.Y + r.Height / 2);
+                };
 
-                // A cell's Checked commits at once and the header follows the rows.
-                first.Checked = true;
+                // A click toggles the cell and commits it; the header follows the rows.
+                UI.Click(grid, cell(0));
                 Assert.Equal(true, table.Rows[0]["SEL"]);
                 Assert.Equal(CheckState.Indeterminate, column.HeaderCellEx.CheckedAllState);
-                second.Checked = true;
-                Assert.Equal(CheckState.Checked, column.HeaderCellEx.CheckedAllState);
-                Assert.True(column.IsCheckedAll);
-
-                // The header's state is pushed to every row.
-                column.HeaderCellEx.CheckedAllState = CheckState.Unchecked;
-                Assert.Equal(new object[] { false, false }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
-                column.HeaderCellEx.CheckedAllState = CheckState.Indeterminate;
+                UI.Click(grid, cell(1));
                 Assert.Equal(new object[] { true, true }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
-                second.Checked = false;
+                Assert.Equal(CheckState.Checked, column.HeaderCellEx.CheckedAllState);
+                UI.Click(grid, cell(1));
+                Assert.Equal(false, table.Rows[1]["SEL"]);
                 Assert.Equal(CheckState.Indeterminate, column.HeaderCellEx.CheckedAllState);
-                first.Checked = false;
+
+                // The header box checks every row from mixed, and unchecks them from checked.
+                UI.Click(grid, Centre(header));
+                Assert.Equal(new object[] { true, true }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
+                Assert.True(column.IsCheckedAll);
+                UI.Click(grid, Centre(header));
+                Assert.Equal(new object[] { false, false }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
                 Assert.Equal(CheckState.Unchecked, column.HeaderCellEx.CheckedAllState);
+
+                column.ReadOnly = true;
+                UI.Click(grid, cell(0));
+                UI.Click(grid, Centre(header));
+                Assert.Equal(new object[] { false, false }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
                 grid.FindForm().Close();
             });
         }
