@@ -9,6 +9,22 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
 {
     public class GridTests
     {
+        /// <summary>
+        /// A caller's date cell, edited with the library's date editor.
+        /// </summary>
+        private class DateCell : DataGridViewCell
+        {
+            public override Type EditType
+            {
+                get { return typeof(C_DGV_DateTimePicker); }
+            }
+
+            public override Type FormattedValueType
+            {
+                get { return typeof(string); }
+            }
+        }
+
         private static C_DataGridView Grid(DataTable table, params DataGridViewColumn[] columns)
         {
             C_DataGridView grid = new C_DataGridView { AutoGenerateColumns = false, AllowUserToAddRows = false, Size = new Size(600, 200) };
@@ -97,16 +113,43 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                     new C_DGV_Column_ListBoxComboBox { DataPropertyName = "FRUIT", DataSource = fruits, DisplayMember = "NAME", ValueMember = "CODE" },
                     new C_DGV_Column_DropDownList { DataPropertyName = "PICK", DataSource = fruits, DisplayMember = "NAME", ValueMember = "CODE" },
                     new DataGridViewColumn(new C_DGV_Cell_BarCode()) { DataPropertyName = "BAR" });
+                table.Rows[0]["DAY"] = new DateTime(2026, 1, 2);
 
                 Assert.Equal("1,234.50", grid.Rows[0].Cells[1].FormattedValue);
                 Assert.Equal("Apple", grid.Rows[0].Cells[2].FormattedValue);
 
-                // The editors are not opened here: Mono's DataGridViewTextBoxCell puts its own text
-                // box in place of any editor of a cell derived from it.
                 table.Rows[0]["AMOUNT"] = DBNull.Value;
                 table.Rows[0]["FRUIT"] = "9";
                 Assert.Equal("", grid.Rows[0].Cells[1].FormattedValue);
                 Assert.Null(grid.Rows[0].Cells[2].FormattedValue);
+
+                // Mono's DataGridViewTextBoxCell puts its own text box in place of the editor of any
+                // cell derived from it, so the editors are checked as the grid uses them: a user's
+                // edit marks the value changed and the formatted value is what they show.
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                grid.BeginEdit(false);
+                foreach (Control editor in new Control[] { new C_DGV_Code(), new C_DGV_BarCode(), new C_DGV_Digital(), new C_DGV_DropDownList(), new C_DGV_ListBoxComboBox() })
+                {
+                    IDataGridViewEditingControl editing = (IDataGridViewEditingControl)editor;
+                    editing.EditingControlDataGridView = grid;
+                    grid.FindForm().Controls.Add(editor);
+                    UI.Type(editor, "ab1");
+                    Assert.True(editing.EditingControlValueChanged, editor.GetType().Name);
+                    Assert.Equal(editor.Text, editing.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting));
+                }
+
+                grid.EndEdit();
+
+                // The date editor opens in a cell that is not a text box cell.
+                DataGridViewColumn day = new DataGridViewColumn(new DateCell()) { DataPropertyName = "DAY", ValueType = typeof(DateTime) };
+                grid.Columns.Add(day);
+                grid.CurrentCell = grid.Rows[0].Cells[day.Index];
+                grid.BeginEdit(false);
+                C_DGV_DateTimePicker picker = Assert.IsType<C_DGV_DateTimePicker>(grid.EditingControl);
+                picker.Value = new DateTime(2026, 3, 4);
+                Assert.True(picker.EditingControlValueChanged);
+                grid.EndEdit();
+                Assert.Equal(new DateTime(2026, 3, 4), ((DateTime)table.Rows[0]["DAY"]).Date);
                 grid.FindForm().Close();
             });
         }

@@ -58,6 +58,18 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 UI.Send(text, WM_PASTE, Point.Empty);
                 Assert.Equal("xypqrs", text.Text);
 
+                // The selection counts as room: MaxLength 8 with two of six selected takes four,
+                // and with one of eight selected takes one.
+                text.MaxLength = 8;
+                text.Select(1, 2);
+                Clipboard.SetText("wxyz");
+                UI.Send(text, WM_PASTE, Point.Empty);
+                Assert.Equal("xwxyzqrs", text.Text);
+                text.Select(0, 1);
+                Clipboard.SetText("klmn");
+                UI.Send(text, WM_PASTE, Point.Empty);
+                Assert.Equal("kwxyzqrs", text.Text);
+
                 text.MinLength = 3;
                 text.Text = "ab";
                 Assert.True(text.HasError);
