@@ -20,18 +20,6 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
             UI.Pump(200);
         }
 
-        private static DataTable Table(params string[] names)
-        {
-            DataTable table = new DataTable();
-            table.Columns.Add("CODE");
-            table.Columns.Add("NAME");
-            for (int i = 0; i < names.Length; i++)
-            {
-                table.Rows.Add((i + 1).ToString(), names[i]);
-            }
-            return table;
-        }
-
         [Fact]
         public void Job13_ListCombo()
         {
@@ -43,7 +31,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 form.Controls.Add(combo);
                 form.Controls.Add(other);
                 UI.Show(form);
-                combo.DataSource = Table("Apple", "Banana", "Cherry", "Apricot");
+                combo.DataSource = TextInputTests.Fruits("Apple", "Banana", "Cherry", "Apricot");
                 ToolStripDropDown popup = PopupOf(combo.ListBox);
 
                 ClickArrow(combo);
@@ -99,7 +87,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Form form = new Form();
                 form.Controls.Add(combo);
                 UI.Show(form);
-                combo.DataSource = Table("O'Neil", "a[b", "x]y", "5%", "plain");
+                combo.DataSource = TextInputTests.Fruits("O'Neil", "a[b", "x]y", "5%", "plain");
                 string[] typed = { "'", "[", "]", "%" };
                 string[] expected = { "O'Neil", "a[b", "x]y", "5%" };
                 for (int i = 0; i < typed.Length; i++)

@@ -28,7 +28,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
             return UI.Show(form);
         }
 
-        private static DataTable Fruits(params string[] names)
+        internal static DataTable Fruits(params string[] names)
         {
             DataTable table = new DataTable();
             table.Columns.Add("CODE");
