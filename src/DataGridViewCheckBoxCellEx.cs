@@ -63,6 +63,11 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             base.OnClick(e);
         }
 
+        protected override void OnContentClick(DataGridViewCellEventArgs e)
+        {
+            // OnClick already toggled and committed the value; the base toggle would undo it.
+        }
+
         protected override void OnDoubleClick(DataGridViewCellEventArgs e)
         {
             // The edit is committed before a double-click so that the rapid second click does not

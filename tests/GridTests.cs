@@ -51,38 +51,38 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 table.Columns.Add("SEL", typeof(bool));
                 table.Rows.Add(false);
                 table.Rows.Add(false);
+                table.Rows.Add(false);
                 C_DGV_Column_CheckBox column = new C_DGV_Column_CheckBox { Name = "SEL", DataPropertyName = "SEL" };
                 C_DataGridView grid = Grid(table, column);
                 Rectangle header = grid.GetCellDisplayRectangle(0, -1, false);
-                Func<int, Point> cell = row =>
-                {
-                    Rectangle r = grid.GetCellDisplayRectangle(0, row, false);
-                    return new Point(r.X + 4, r.Y + r.Height / 2);
-                };
+                Func<int, Point> cell = row => Centre(grid.GetCellDisplayRectangle(0, row, false));
+                Func<object[]> values = () => table.Rows.Cast<DataRow>().Select(r => r["SEL"]).ToArray();
 
-                // A click toggles the cell and commits it; the header follows the rows.
+                // A click on the box toggles that row once and commits it, whichever order the grid
+                // raises the click and the content click in; the header follows the rows.
                 UI.Click(grid, cell(0));
-                Assert.Equal(true, table.Rows[0]["SEL"]);
+                Assert.Equal(new object[] { true, false, false }, values());
                 Assert.Equal(CheckState.Indeterminate, column.HeaderCellEx.CheckedAllState);
                 UI.Click(grid, cell(1));
-                Assert.Equal(new object[] { true, true }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
+                UI.Click(grid, cell(2));
+                Assert.Equal(new object[] { true, true, true }, values());
                 Assert.Equal(CheckState.Checked, column.HeaderCellEx.CheckedAllState);
                 UI.Click(grid, cell(1));
-                Assert.Equal(false, table.Rows[1]["SEL"]);
+                Assert.Equal(new object[] { true, false, true }, values());
                 Assert.Equal(CheckState.Indeterminate, column.HeaderCellEx.CheckedAllState);
 
                 // The header box checks every row from mixed, and unchecks them from checked.
                 UI.Click(grid, Centre(header));
-                Assert.Equal(new object[] { true, true }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
+                Assert.Equal(new object[] { true, true, true }, values());
                 Assert.True(column.IsCheckedAll);
                 UI.Click(grid, Centre(header));
-                Assert.Equal(new object[] { false, false }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
+                Assert.Equal(new object[] { false, false, false }, values());
                 Assert.Equal(CheckState.Unchecked, column.HeaderCellEx.CheckedAllState);
 
                 column.ReadOnly = true;
                 UI.Click(grid, cell(0));
                 UI.Click(grid, Centre(header));
-                Assert.Equal(new object[] { false, false }, table.Rows.Cast<DataRow>().Select(r => r["SEL"]));
+                Assert.Equal(new object[] { false, false, false }, values());
                 grid.FindForm().Close();
             });
         }
