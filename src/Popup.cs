@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
@@ -57,6 +58,12 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             if (FocusOnOpen)
             {
                 _content.Focus();
+            }
+            else if (Type.GetType("Mono.Runtime") != null)
+            {
+                // Mono's drop-down takes every key while it is shown; without focus on open the
+                // keys stay with the control that has the focus.
+                typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, false, null);
             }
             base.OnOpened(e);
         }

@@ -40,8 +40,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 combo.HideDropDown();
                 Assert.False(popup.Visible);
 
+                // Typed through the message loop: the open pop-up leaves the keys to the text.
                 combo.Text = "";
-                UI.Type(combo, "ap");
+                UI.TypeInLoop(combo, "ap");
                 Assert.True(popup.Visible);
                 Assert.Equal(new[] { "Apple", "Apricot" }, TextInputTests.Items(combo.ListBox));
                 combo.ListBox.ClearSelected();

@@ -152,6 +152,39 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
             Pump();
         }
 
+        /// <summary>
+        /// Focuses the control and types letters and digits through the application's own message
+        /// loop, which makes each key's character and hands keys to a shown drop-down that holds
+        /// the keyboard (Mono).
+        /// </summary>
+        public static void TypeInLoop(Control control, string text)
+        {
+            control.Focus();
+            Pump();
+            ApplicationContext loop = new ApplicationContext();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
+            int next = 0;
+            timer.Tick += delegate
+            {
+                if (next == text.Length)
+                {
+                    timer.Dispose();
+                    loop.ExitThread();
+                    return;
+                }
+                char ch = text[next++];
+                Type msgType = XplatUI.Assembly.GetType("System.Windows.Forms.Msg");
+                MethodInfo post = XplatUI.GetMethod("PostMessage", Any, null, new[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
+                foreach (int msg in new[] { WM_KEYDOWN, WM_KEYUP })
+                {
+                    post.Invoke(null, new object[] { FocusedControl.Handle, Enum.ToObject(msgType, msg), (IntPtr)char.ToUpperInvariant(ch), (IntPtr)1 });
+                }
+            };
+            timer.Start();
+            Application.Run(loop);
+            Pump();
+        }
+
         public static void Send(Control control, int msg, Point p, int buttons = 0)
         {
             WndProc(control, Message.Create(control.Handle, msg, (IntPtr)buttons, (IntPtr)((p.Y << 16) | (p.X & 0xFFFF))));
