@@ -582,14 +582,16 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         {
             if (this.Parent != null)
             {
-                // Position is moved into the grandparent's coordinates because the list is moved
-                // up one level there.
-                _lstShowChoice.Left = this.Left + this.Parent.Left;
-                _lstShowChoice.Top = this.Bottom + this.Parent.Top;
+                _lstShowChoice.Left = this.Left;
+                _lstShowChoice.Top = this.Bottom;
 
                 Control parent = this.Parent.Parent;
                 if (parent != null)
                 {
+                    // Position is moved into the grandparent's coordinates because the list is
+                    // moved up one level there.
+                    _lstShowChoice.Left += this.Parent.Left;
+                    _lstShowChoice.Top += this.Parent.Top;
                     // Adding the list to the grandparent takes it out of the parent, so it can
                     // extend past the parent's edges.
                     parent.Controls.Add(_lstShowChoice);

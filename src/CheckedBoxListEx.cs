@@ -462,9 +462,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                     //添加选择项目
                     foreach (DataRow row in table.Rows)
                     {
-                        // Every item starts unchecked. It is added through Items, so its
-                        // ParentControl is not set.
-                        Items.Add(new CheckedBoxListItem(row[DisplayMember].ToString(), CheckState.Unchecked, row[ValueMember]));
+                        // Every item starts unchecked. It is added through Add, so its
+                        // ParentControl is set.
+                        Add(new CheckedBoxListItem(row[DisplayMember].ToString(), CheckState.Unchecked, row[ValueMember]));
                     }
 
                     this.EndUpdate();

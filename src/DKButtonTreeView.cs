@@ -149,8 +149,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         public void SetMenuDictionart(Dictionary<String, String> pDicButtons)
         {
             dicButton = pDicButtons;
-            // Calling this again adds another set of buttons; the buttons already in panelMemu are
-            // never removed.
+            // Calling this again replaces the buttons; ButtonAndTreeIni removes the ones it made
+            // before.
             ButtonAndTreeIni();
         }
 
@@ -233,6 +233,13 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         private void ButtonAndTreeIni()
         {
             int width = panelMemu.Width;
+
+            // The buttons made before are removed, so there is one button per entry.
+            foreach (Button button in panelMemu.Controls.OfType<Button>().ToArray())
+            {
+                panelMemu.Controls.Remove(button);
+                button.Dispose();
+            }
 
             int i = 0, n = 0;
             // Fallback key; it is replaced by the first entry's key whenever the dictionary has

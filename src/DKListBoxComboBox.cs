@@ -524,8 +524,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 (!string.IsNullOrEmpty(_listBox.ValueMember)))
             {
                 // Builds a DataView LIKE filter on the display column. Utility.SelectFilterLike is
-                // applied to the text before it is placed between the quotes.
-                table.DefaultView.RowFilter = _listBox.DisplayMember + " LIKE '%" + Utility.SelectFilterLike(text) + "%'";
+                // applied to the text before it is placed between the quotes, and * is escaped.
+                table.DefaultView.RowFilter = _listBox.DisplayMember + " LIKE '%" + Utility.SelectFilterLike(text).Replace("*", "[*]") + "%'";
             }
             else
             {

@@ -88,9 +88,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Form form = new Form();
                 form.Controls.Add(combo);
                 UI.Show(form);
-                combo.DataSource = TextInputTests.Fruits("O'Neil", "a[b", "x]y", "5%", "plain");
-                string[] typed = { "'", "[", "]", "%" };
-                string[] expected = { "O'Neil", "a[b", "x]y", "5%" };
+                combo.DataSource = TextInputTests.Fruits("O'Neil", "a[b", "x]y", "5%", "plain", "Kiwi*2");
+                string[] typed = { "'", "[", "]", "%", "i*" };
+                string[] expected = { "O'Neil", "a[b", "x]y", "5%", "Kiwi*2" };
                 for (int i = 0; i < typed.Length; i++)
                 {
                     combo.Text = "";

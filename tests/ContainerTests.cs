@@ -143,6 +143,10 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 UI.DoubleClick(tree, new Point(tree.Nodes[0].Bounds.X + 5, tree.Nodes[0].Bounds.Y + 5));
                 Assert.Equal(new[] { "collapse 2", "expand 2" }, events.Take(2));
                 Assert.Contains("double", events);
+
+                // Setting the menu again replaces the buttons.
+                navigation.SetMenuDictionart(new Dictionary<string, string> { { "A", "Alpha" }, { "B", "Beta" } });
+                Assert.Equal(new[] { "Alpha", "Beta" }, panel.Controls.OfType<Button>().OrderBy(b => b.TabIndex).Select(b => b.Text));
                 form.Close();
             });
         }

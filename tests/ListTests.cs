@@ -121,6 +121,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal(new[] { "A", "B", "C" }, list.Items.Cast<object>().Select(i => i.ToString()));
                 box.SelectedValues = new object[] { 3 };
                 Assert.Equal("3", box.SelectedArray);
+                ((CheckedBoxListItem)list.Items[1]).Checked = CheckState.Checked;
+                Assert.True(box.GetItemChecked(1));
                 form.Close();
             });
         }

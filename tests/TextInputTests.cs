@@ -246,6 +246,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
 
                 UI.Type(drop, "ap");
                 Assert.True(prompt.Visible);
+                Assert.Equal(new Point(drop.Left, drop.Bottom), prompt.Location);
                 Assert.Equal(new[] { "Apple", "Apricot" }, Items(prompt));
                 UI.Key(Keys.Down);
                 UI.Key(Keys.Enter);
