@@ -161,6 +161,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
         {
             control.Focus();
             Pump();
+            Type msgType = XplatUI.Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo post = XplatUI.GetMethod("PostMessage", Any, null, new[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
             ApplicationContext loop = new ApplicationContext();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
             int next = 0;
@@ -173,8 +175,6 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                     return;
                 }
                 char ch = text[next++];
-                Type msgType = XplatUI.Assembly.GetType("System.Windows.Forms.Msg");
-                MethodInfo post = XplatUI.GetMethod("PostMessage", Any, null, new[] { typeof(IntPtr), msgType, typeof(IntPtr), typeof(IntPtr) }, null);
                 foreach (int msg in new[] { WM_KEYDOWN, WM_KEYUP })
                 {
                     post.Invoke(null, new object[] { FocusedControl.Handle, Enum.ToObject(msgType, msg), (IntPtr)char.ToUpperInvariant(ch), (IntPtr)1 });
