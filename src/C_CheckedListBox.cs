@@ -224,6 +224,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                         this.SetItemCheckState(this.SelectedIndex - 1, _selectedItemCheckState);
                     }
                 }
+                // The drag source is kept only until its button is released.
+                _selectedItem = null;
             }
         }
 

@@ -75,11 +75,11 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 // so three checked items with values 1, 2 and 3 give "1,2,3" and no checked items
                 // give an empty string.
                 string totalStr = "";
-                // Each checked item is cast to CheckedBoxListItem, so items of any other type make
-                // this getter throw.
-                foreach (CheckedBoxListItem item in CheckedItems)
+                // A CheckedBoxListItem gives its Value, and a bound item the value of ValueMember.
+                foreach (object item in CheckedItems)
                 {
-                    totalStr = totalStr + "," + item.Value;
+                    CheckedBoxListItem listItem = item as CheckedBoxListItem;
+                    totalStr = totalStr + "," + (listItem != null ? listItem.Value : GetItemValue(item));
                 }
                 if (totalStr.Length > 0)
                 {

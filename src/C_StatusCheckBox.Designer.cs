@@ -49,6 +49,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             this.lblTitle.Size = new System.Drawing.Size(35, 12);
             this.lblTitle.TabIndex = 0;
             this.lblTitle.Text = "Title";
+            this.lblTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             // chkTrue
             //

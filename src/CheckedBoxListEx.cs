@@ -527,6 +527,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             this.lblTitle.Size = new System.Drawing.Size(43, 17);
             this.lblTitle.TabIndex = 0;
             this.lblTitle.Text = "label1";
+            this.lblTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // checkedListBox
             // 

@@ -20,6 +20,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         private bool _isDropDownShowing         = false;
         private bool _isDropDownClose           = true;
         private bool _isSetting                 = false;
+        private Form _form                      = null;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -404,7 +405,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 return;
 
             // The owning form's events are attached only once per control, on the first showing,
-            // so the handlers are never added twice.
+            // so the handlers are never added twice, and detached when the control is disposed.
             if (!_isSetting)
             {
                 _isSetting = true;
@@ -418,6 +419,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 Form form = control as Form;
                 if (form != null)
                 {
+                    _form = form;
                     form.LocationChanged += new EventHandler(form_LocationChanged);
                     form.SizeChanged += new EventHandler(form_SizeChanged);
                     form.Deactivate += new EventHandler(form_Deactivate);
@@ -481,7 +483,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             else
             {
                 // In drop-down-only mode, free text is replaced by the first item whose text
-                // contains it, or cleared if no item matches.
+                // contains it, whatever its case, as the row filter lists it, or cleared if no item
+                // matches.
                 if ((_dropDownOnly) &&
                     (!string.IsNullOrEmpty(this.Text)))
                 {
@@ -489,7 +492,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                     foreach (object item in _listBox.Items)
                     {
                         string text = _listBox.GetItemText(item);
-                        if(text.Contains(this.Text))
+                        if(text.IndexOf(this.Text, StringComparison.CurrentCultureIgnoreCase) >= 0)
                         {
                             base.Text = text;
                             _listBox.SelectedItem = item;
@@ -554,6 +557,13 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (_form != null))
+            {
+                _form.LocationChanged -= new EventHandler(form_LocationChanged);
+                _form.SizeChanged -= new EventHandler(form_SizeChanged);
+                _form.Deactivate -= new EventHandler(form_Deactivate);
+                _form.Activated -= new EventHandler(form_Activated);
             }
             base.Dispose(disposing);
         }

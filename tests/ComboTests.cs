@@ -64,7 +64,15 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal(new Size(before.Width + 40, before.Height + 30), popup.Size);
                 combo.HideDropDown();
 
-                // DropDownOnly: unmatched text is cleared when focus leaves.
+                // DropDownOnly: with no row selected, leaving takes the first listed row that holds
+                // the text, whatever its case, and clears unmatched text.
+                combo.Text = "";
+                UI.Type(combo, "CHER");
+                UI.Key(Keys.Down);
+                Assert.Equal(-1, combo.ListBox.SelectedIndex);
+                other.Focus();
+                UI.Pump();
+                Assert.Equal("Cherry", combo.Text);
                 combo.Text = "";
                 UI.Type(combo, "zz");
                 other.Focus();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -57,6 +58,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 list.SetItemsCheckedByValue(new object[] { 3, 1 }, true);
                 Assert.Equal("A;B;C", list.GetCheckedText());
                 Assert.Equal("1,2,3", list.GetCheckedValue());
+                Assert.Equal("1,2,3", list.SelectedArray);
                 list.SetItemCheckedByItem(list.Items[1], false);
                 Assert.Equal(new object[] { 1, 3 }, list.GetCheckedValues());
                 Assert.Equal(new[] { "A", "C" }, list.GetCheckedTexts());
@@ -107,6 +109,11 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal(box.Width, list.Width);
                 box.Width = 260;
                 Assert.Equal(260, list.Width);
+                using (CheckedBoxListEx fresh = new CheckedBoxListEx())
+                {
+                    // The designer writes no title alignment equal to the declared default.
+                    Assert.False(TypeDescriptor.GetProperties(fresh)["TitleAlign"].ShouldSerializeValue(fresh));
+                }
 
                 // Dragging the first item onto the last takes it out and puts it back where the
                 // selection then stands, which is just before the last.
@@ -156,6 +163,10 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal(title.Width + yes.Width + 6, no.Left);
                 status.Height = 40;
                 Assert.Equal(new Point(title.Width + 6, 0), yes.Location);
+                using (C_StatusCheckBox fresh = new C_StatusCheckBox())
+                {
+                    Assert.False(TypeDescriptor.GetProperties(fresh)["TitleAlign"].ShouldSerializeValue(fresh));
+                }
                 form.Close();
             });
         }
