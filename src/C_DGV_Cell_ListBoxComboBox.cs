@@ -100,14 +100,17 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 editCBLB.DataSource = null;
                 editCBLB.ValueMember = null;
                 editCBLB.Items.Clear();
-                if (columnEx.DataSource != null)
+                // The lookup set on the cell takes priority over the one on the column, as in
+                // GetFormattedValue.
+                bool own = DataSource != null;
+                if (own || columnEx.DataSource != null)
                 {
                     // A copy of the table is bound so that selection and sorting in the editor do
-                    // not touch the column's shared table.
-                    editCBLB.DataSource = columnEx.DataSource.Copy();
+                    // not touch the shared table.
+                    editCBLB.DataSource = (own ? DataSource : columnEx.DataSource).Copy();
                 }
-                editCBLB.DisplayMember = columnEx.DisplayMember;
-                editCBLB.ValueMember = columnEx.ValueMember;
+                editCBLB.DisplayMember = own ? DisplayMember : columnEx.DisplayMember;
+                editCBLB.ValueMember = own ? ValueMember : columnEx.ValueMember;
 
                 // Any selection left over from the previous cell is cleared, so an empty cell
                 // opens with nothing selected.
@@ -138,8 +141,23 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             // Focus is moved back to the grid so the dropdown closes while the value is committed.
             DataGridView.Focus();
 
-            // With no selection the cell stores DBNull rather than null.
-            if (editCBLB.ListBox.SelectedValue == null)
+            if (editCBLB == null)
+            {
+                // Mono edits the cell in its own text box: the typed text is looked up among the
+                // display texts of the lookup that GetFormattedValue uses.
+                C_DGV_Column_ListBoxComboBox columnEx = OwningColumn as C_DGV_Column_ListBoxComboBox;
+                bool own = DataSource != null;
+                foreach (DataRow row in (own ? DataSource : columnEx.DataSource).Rows)
+                {
+                    if (string.Equals(row[own ? DisplayMember : columnEx.DisplayMember].ToString(), formattedValue as string, StringComparison.CurrentCultureIgnoreCase))
+                    {
+                        return row[own ? ValueMember : columnEx.ValueMember];
+                    }
+                }
+            }
+
+            // With no selection, or no matching text, the cell stores DBNull rather than null.
+            if (editCBLB == null || editCBLB.ListBox.SelectedValue == null)
             {
                 return DBNull.Value;
             }
@@ -160,8 +178,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter, System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
         {
             #region DataSource
-            // The lookup set on the cell takes priority over the one on the column.
-            if (DataSource != null)
+            // The lookup set on the cell takes priority over the one on the column; an empty value
+            // is left to the column branch below.
+            if (DataSource != null && !Utility.IsNull(value))
             {
                 // Single quotes are doubled for the DataTable.Select filter; for example, O'Neil
                 // becomes 'O''Neil'. The value is compared as a string literal.

@@ -76,10 +76,10 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             }
             set
             {
-                // Only C_DGV_Cell_ListBoxComboBox or a type it can be assigned to is accepted, and
-                // null is allowed.
+                // Only C_DGV_Cell_ListBoxComboBox or a type derived from it is accepted, and null is
+                // allowed.
                 if (value != null &&
-                     !value.GetType().IsAssignableFrom(typeof(C_DGV_Cell_ListBoxComboBox)))
+                     !typeof(C_DGV_Cell_ListBoxComboBox).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("Must be a ListBoxComboBoxCell");
                 }

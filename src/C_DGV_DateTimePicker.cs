@@ -138,10 +138,12 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// <returns></returns>
         public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
         {
-            // Only navigation keys are kept by the picker; all others, including Tab and Enter,
-            // are left to the grid.
+            // Only navigation keys are kept by the picker, Left and Right moving between the date's
+            // fields; all others, including Tab and Enter, are left to the grid.
             switch (keyData & Keys.KeyCode)
             {
+                case Keys.Left:
+                case Keys.Right:
                 case Keys.PageUp:
                 case Keys.PageDown:
                 case Keys.End:

@@ -63,6 +63,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                     txtCode.MaxLength = owningColumn.MaxInputLength;
                 }
             }
+            // The base sets the editor's length from its own MaxInputLength, so it gets the
+            // limit chosen above.
+            base.MaxInputLength = txtCode.MaxLength;
             // Called last so the uppercased formatted value is the one passed to the base.
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
         }
@@ -79,9 +82,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             get { return base.CellTemplate; }
             set
             {
-                // Accepts only C_DGV_Cell_Code itself or a base type of it, so subclasses of the
-                // cell are rejected.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(C_DGV_Cell_Code)))
+                // Accepts only C_DGV_Cell_Code itself or a type derived from it.
+                if (value != null && !typeof(C_DGV_Cell_Code).IsAssignableFrom(value.GetType()))
                     throw new InvalidCastException("Must be a C_DGV_Cell_Code");
                 base.CellTemplate = value;
             }

@@ -125,8 +125,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 txtDigital.HasComma = this.HasComma;
                 txtDigital.ShowDecimal = this.ShowDecimal;
 
-                // This tests the Type object, not the value, against IConvertible.
-                if (this.Value != null && this.Value != DBNull.Value && this.ValueType is IConvertible)
+                if (this.Value != null && this.Value != DBNull.Value && this.Value is IConvertible)
                 {
                     // The value is copied after all limits are set so it is checked against this
                     // cell's settings.
@@ -138,9 +137,14 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {
-            // Assumes the editing control is a C_TXT_Digital; otherwise the next DataValue read
-            // fails.
             C_TXT_Digital txtDigital = this.DataGridView.EditingControl as C_TXT_Digital;
+            if (txtDigital == null)
+            {
+                // Mono edits the cell in its own text box, whose text is read through the cell's
+                // formatter.
+                txtDigital = _txtDigital;
+                txtDigital.Text = formattedValue as string;
+            }
             
             // Moves focus back to the grid while the edit ends.
             DataGridView.Focus();
@@ -322,8 +326,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             get { return base.CellTemplate; }
             set
             {
-                // Only C_DGV_Cell_Digital or its base types pass; a subclass of the cell throws.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(C_DGV_Cell_Digital)))
+                // Only C_DGV_Cell_Digital or a type derived from it passes.
+                if (value != null && !typeof(C_DGV_Cell_Digital).IsAssignableFrom(value.GetType()))
                     throw new InvalidCastException("Must be a C_DGV_Cell_Digital");
                 base.CellTemplate = value;
             }

@@ -123,11 +123,29 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal("", grid.Rows[0].Cells[1].FormattedValue);
                 Assert.Null(grid.Rows[0].Cells[2].FormattedValue);
 
+                // A cell with its own lookup shows the new row's empty value as blank and edits
+                // with its own items.
+                DataTable vegetables = TextInputTests.Fruits("Leek", "Kale");
+                C_DGV_Cell_ListBoxComboBox own = (C_DGV_Cell_ListBoxComboBox)grid.Columns[2].CellTemplate;
+                own.DataSource = vegetables;
+                own.DisplayMember = "NAME";
+                own.ValueMember = "CODE";
+                grid.AllowUserToAddRows = true;
+                Assert.Null(grid.Rows[1].Cells[2].FormattedValue);
+                Control made = null;
+                grid.ControlAdded += (s, e) => made = made ?? e.Control;
+                grid.CurrentCell = grid.Rows[1].Cells[2];
+                grid.BeginEdit(false);
+                Assert.Equal(new[] { "Leek", "Kale" }, TextInputTests.Items(((C_DGV_ListBoxComboBox)made).ListBox));
+                grid.CancelEdit();
+                grid.AllowUserToAddRows = false;
+
                 // Mono's DataGridViewTextBoxCell puts its own text box in place of the editor of any
                 // cell derived from it, so the editors are checked as the grid uses them: a user's
                 // edit marks the value changed and the formatted value is what they show.
                 grid.CurrentCell = grid.Rows[0].Cells[0];
                 grid.BeginEdit(false);
+                Assert.Equal(4, ((TextBoxBase)grid.EditingControl).MaxLength);
                 foreach (Control editor in new Control[] { new C_DGV_Code(), new C_DGV_BarCode(), new C_DGV_Digital(), new C_DGV_DropDownList(), new C_DGV_ListBoxComboBox() })
                 {
                     IDataGridViewEditingControl editing = (IDataGridViewEditingControl)editor;
@@ -139,6 +157,20 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 }
 
                 grid.EndEdit();
+
+                // Typed into a cell, the number is stored in the column's type and the display text
+                // as its code.
+                grid.DataError += (s, e) => { throw e.Exception; };
+                grid.CurrentCell = grid.Rows[0].Cells[1];
+                grid.BeginEdit(true);
+                UI.Type(grid.EditingControl, "77");
+                grid.EndEdit();
+                Assert.Equal(77.0, table.Rows[0]["AMOUNT"]);
+                grid.CurrentCell = grid.Rows[0].Cells[2];
+                grid.BeginEdit(true);
+                UI.Type(grid.EditingControl, "Banana");
+                grid.EndEdit();
+                Assert.Equal("2", table.Rows[0]["FRUIT"]);
 
                 // The date editor opens in a cell that is not a text box cell.
                 DataGridViewColumn day = new DataGridViewColumn(new DateCell()) { DataPropertyName = "DAY", ValueType = typeof(DateTime) };
