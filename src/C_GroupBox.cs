@@ -317,8 +317,11 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// </summary>
         public void CloseExpand()
         {
-            // GroupBox关闭。
-            this.Switch(false);
+            // GroupBox关闭; a box that is already closed keeps its saved height.
+            if (this._isExpanding)
+            {
+                this.Switch(false);
+            }
         }
 
         /// <summary>
@@ -481,7 +484,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                         // below the box's top edge, overlap it horizontally and are not tagged
                         // "NotFollow" move down by that amount. Controls anchored both top and
                         // bottom also shrink by it.
-                        int top = this.Parent.Controls[this.Name].Top;
+                        int top = this.Top;
                         foreach (Control ctl in this.Parent.Controls)
                         {
                             if ((top < ctl.Top) && (ctl.Right >= this.Left) && (this.Right >= ctl.Left) && (!"NotFollow".Equals(ctl.Tag))) //// 不处理特定的控件
@@ -522,7 +525,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 {
                     // On collapse, only controls below the box's old bottom edge are moved. The
                     // box shrinks to FontHeight + 1, which leaves just the title line visible.
-                    int top = this.Parent.Controls[this.Name].Top + this._originalHeight;
+                    int top = this.Top + this._originalHeight;
                     foreach (Control ctl in this.Parent.Controls)
                     {
                         if ((top < ctl.Top) && (ctl.Right >= this.Left) && (this.Right >= ctl.Left) && (!"NotFollow".Equals(ctl.Tag)))  //// 不处理特定的控件

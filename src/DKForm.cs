@@ -19,12 +19,12 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// <summary>
         /// 窗体大小。
         /// </summary>
-        private bool _isSaveFormSize = false;
+        private bool _isSaveFormSize = true;
 
         /// <summary>
         /// 窗体位置。
         /// </summary>
-        private bool _isSaveFormLocation = false;
+        private bool _isSaveFormLocation = true;
 
         /// <summary>
         /// 窗体变更属性设置的SettingsBase对象。

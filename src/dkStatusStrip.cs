@@ -163,9 +163,13 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// </summary>
         private void StartCommunicate()
         {
+            if (this.InvokeRequired)
+            {
+                // Re-runs on the UI thread, as StopCommunicate does.
+                this.Invoke(new MethodInvoker(() => { StartCommunicate(); }));
+                return;
+            }
             SetStatusText(this._statusText);
-            // Unlike the other setters this does not marshal to the UI thread, so call it from the
-            // UI thread.
             lblImage.Image = BaseResources.Icon.communicating;
         }
 

@@ -19,7 +19,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
             UI.Run(delegate
             {
                 Form form = new Form { ClientSize = new Size(300, 400) };
-                C_GroupBox group = new C_GroupBox { Name = "group", Text = "Search", Bounds = new Rectangle(10, 10, 200, 150) };
+                C_GroupBox group = new C_GroupBox { Text = "Search", Bounds = new Rectangle(10, 10, 200, 150) };
                 C_RadioButton first = new C_RadioButton { Tag = "1", Top = 20 };
                 C_RadioButton second = new C_RadioButton { Tag = "2", Top = 45 };
                 group.Controls.Add(first);
@@ -48,6 +48,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 UI.Click(group, new Point(20, 5));
                 Assert.Equal(150, group.Height);
 
+                group.CloseExpand();
                 group.CloseExpand();
                 Assert.False(group.IsExpanding);
                 group.IsExpand = false;

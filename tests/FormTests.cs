@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -54,6 +55,14 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal(new Size(400, 300), third.Size);
                 Assert.Equal(new Point(0, 0), third.Location);
                 third.Close();
+
+                // The designer writes neither setting when it equals the declared default.
+                using (DKForm fresh = new DKForm())
+                {
+                    PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(fresh);
+                    Assert.False(properties["IsSaveFormSize"].ShouldSerializeValue(fresh));
+                    Assert.False(properties["IsSaveFormLocation"].ShouldSerializeValue(fresh));
+                }
             });
         }
 
@@ -154,6 +163,30 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
 
                 form.StatusBackColor = Color.Green;
                 Assert.Equal(Color.Green, strip.BackColor);
+
+                // Communication code may set the state from a worker thread.
+                Control.CheckForIllegalCrossThreadCalls = true;
+                Exception error = null;
+                Thread worker = new Thread(delegate ()
+                {
+                    try
+                    {
+                        strip.IsCommunicate = true;
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                });
+                worker.Start();
+                while (worker.IsAlive)
+                {
+                    UI.Pump(10);
+                }
+                Control.CheckForIllegalCrossThreadCalls = false;
+                Assert.Null(error);
+                Assert.NotNull(strip.Items[1].Image);
+                strip.IsCommunicate = false;
                 form.Close();
             });
         }
