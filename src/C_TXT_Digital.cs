@@ -541,7 +541,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                     this.SelectionStart = j > 0 ? j : 0;
                 }
 
-                return true;
+                // The assignment raised TextChanged itself, so the caller does not raise it again.
+                return false;
             }
 
             return true;

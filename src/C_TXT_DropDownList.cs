@@ -197,6 +197,10 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                           _lstShowChoice.ForeColor = _lstForeColor;
                           _lstShowChoice.BackColor = _lstBackColor;
                          _lstShowChoice.BorderStyle = BorderStyle.FixedSingle;
+                          // The members are given here too, for a data source set before the list
+                          // could be made.
+                          _lstShowChoice.DisplayMember = _displayMember;
+                          _lstShowChoice.ValueMember = _valueMember;
                           // Reset to false here, so the parent-add below always runs the first
                           // time the list is created.
                           IsSetPosition = false;//用于判断是否设置父容器的位置 防止无限添加父容器造成拖放窗口导致程序抛错
@@ -311,7 +315,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// <param name="e"></param>
         private void dkDropDownList_KeyDown(object sender, KeyEventArgs e)
         {
-            if (_lstShowChoice != null)
+            // Enter is left to KeyUp, which moves on when the list is closed.
+            if (_lstShowChoice != null && e.KeyCode != Keys.Enter)
             {
                 _lstShowChoice.Visible = true;
             }

@@ -261,14 +261,18 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             // 文本格式检查
             if (this.CheckText(text))
             {
+                this._textValue = text;
+
                 if ((!string.IsNullOrEmpty(this._textFormat) && (!string.IsNullOrEmpty(text))))
                 {
-                    // The text is formatted as a string argument. Format strings meant for numbers
-                    // or dates leave a string unchanged.
-                    text = string.Format("{0:" + this._textFormat + "}", text);
+                    // A number is formatted by TextFormat, so "N2" gives 1234.5 as "1,234.50";
+                    // other text, and the box itself, keep the text as typed.
+                    decimal number;
+                    if (decimal.TryParse(text, out number))
+                    {
+                        this._textValue = number.ToString(this._textFormat);
+                    }
                 }
-
-                this._textValue = text;
             }
 
             // The filtered text is written back even when the check fails, so rejected characters
@@ -277,9 +281,10 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             {
                 IsSetText = true;
 
+                // The assignment raises TextChanged itself, so the caller does not raise it again.
                 this.Text = text;
 
-                return true;
+                return false;
             }
 
             return true;
@@ -312,8 +317,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
             if (enableInput <= 0)
             {
-                // Returns null when there is no room. Assigning null to SelectedText deletes the
-                // selection.
+                // Returns null when there is no room, so nothing is typed or pasted.
                 return null;
             }
 
@@ -373,9 +377,13 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 return;
             }
 
-            string input = e.KeyChar.ToString();
+            string input = this.LimitLength(this.RejectChar(e.KeyChar.ToString()));
 
-            this.SelectedText = this.LimitLength(this.RejectChar(input));
+            // A rejected character types nothing, so the selected text stays.
+            if (!string.IsNullOrEmpty(input))
+            {
+                this.SelectedText = input;
+            }
 
             e.Handled = true;
 
@@ -403,9 +411,12 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 }
             }
 
-            string input = data.ToString();
+            string input = this.LimitLength(this.RejectChar(data.ToString()));
 
-            this.SelectedText = this.LimitLength(this.RejectChar(input));
+            if (!string.IsNullOrEmpty(input))
+            {
+                this.SelectedText = input;
+            }
 
         }
 

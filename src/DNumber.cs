@@ -196,9 +196,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                     format += ".".PadRight(this._y + 1, '9');
                 }
 
-                // This is parsed with the current culture, so the '.' here is read using that
-                // culture's decimal separator.
-                return Convert.ToDecimal(format);
+                // The '.' here is a decimal point in every culture, so the invariant culture reads
+                // it.
+                return Convert.ToDecimal(format, CultureInfo.InvariantCulture);
             }
             return decimal.Zero;
         }
@@ -230,7 +230,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                     format += ".".PadRight(p.Y + 1, '9');
                 }
 
-                return Convert.ToDecimal(format);
+                return Convert.ToDecimal(format, CultureInfo.InvariantCulture);
             }
             return decimal.Zero;
         }

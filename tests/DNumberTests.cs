@@ -31,6 +31,19 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
             Assert.Equal(999.99m, number.ToDecimal());
             Assert.Equal(0.9m, new DNumber(-1, 1).ToDecimal());
             Assert.Equal(0m, DNumber.Empty.ToDecimal());
+
+            // A culture with a decimal comma gives the same limits.
+            CultureInfo current = CultureInfo.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(999.99m, number.ToDecimal());
+                Assert.Equal(999.99m, DNumber.ToDecimal(new System.Drawing.Point(3, 2)));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = current;
+            }
         }
     }
 }

@@ -92,6 +92,13 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 text.TextFormat = ">";
                 text.Text = "efg";
                 Assert.Equal("efg", text.TextValue);
+                using (C_TextBox amount = new C_TextBox { TextFormat = "N2" })
+                {
+                    // A number is formatted into TextValue; the box keeps what was typed.
+                    amount.Text = "1234.5";
+                    Assert.Equal(1234.5m.ToString("N2"), amount.TextValue);
+                    Assert.Equal("1234.5", amount.Text);
+                }
                 form.Close();
             });
         }
@@ -238,10 +245,10 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
         {
             UI.Run(delegate
             {
-                C_TXT_DropDownList drop = new C_TXT_DropDownList { DisplayMember = "NAME", ValueMember = "CODE" };
+                // The data source is set before the box is placed on a form.
+                C_TXT_DropDownList drop = new C_TXT_DropDownList { DisplayMember = "NAME", ValueMember = "CODE", DataSource = Fruits("Apple", "Banana", "Cherry", "Apricot") };
                 C_TextBox other = new C_TextBox();
                 Form form = FormWith(drop, other);
-                drop.DataSource = Fruits("Apple", "Banana", "Cherry", "Apricot");
                 ListBox prompt = drop.lstPrompt;
 
                 UI.Type(drop, "ap");
@@ -253,6 +260,14 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal("Apricot", drop.Text);
                 Assert.Equal("4", drop.SelectedValue);
                 Assert.False(prompt.Visible);
+                // With the list closed, Enter leaves it closed and moves on as Tab does (SendKeys
+                // needs a window manager to reach the next box, so only the list is checked).
+                bool opened = false;
+                prompt.VisibleChanged += (s, e) => opened |= prompt.Visible;
+                UI.Key(Keys.Enter);
+                Assert.False(opened);
+                drop.Focus();
+                UI.Pump();
 
                 UI.Key(Keys.Escape);
                 Assert.Equal("", drop.Text);
