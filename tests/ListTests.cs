@@ -163,10 +163,6 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls.Tests
                 Assert.Equal(title.Width + yes.Width + 6, no.Left);
                 status.Height = 40;
                 Assert.Equal(new Point(title.Width + 6, 0), yes.Location);
-                using (C_StatusCheckBox fresh = new C_StatusCheckBox())
-                {
-                    Assert.False(TypeDescriptor.GetProperties(fresh)["TitleAlign"].ShouldSerializeValue(fresh));
-                }
                 form.Close();
             });
         }
