@@ -75,26 +75,26 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             char ch = culture.TextInfo.ListSeparator[0];
             // Only the first character of the list separator is used; with "," the text "3, 4"
             // splits into "3" and " 4".
-            string[] textArray1 = stringVal.Split(new char[] { ch });
+            string[] texts = stringVal.Split(new char[] { ch });
             // Each part goes through the int converter, so a part that is not a number throws
             // before the count check below is reached.
-            int[] textArray2 = new int[textArray1.Length];
+            int[] values = new int[texts.Length];
 
             // 取类型转换器
-            TypeConverter converter1 = TypeDescriptor.GetConverter(typeof(int));
+            TypeConverter intConverter = TypeDescriptor.GetConverter(typeof(int));
             // 类型转换器
-            for (int i1 = 0; i1 < textArray2.Length; i1++)
+            for (int i = 0; i < values.Length; i++)
             {
                 // 将字符串转换为 int的需要的格式
-                textArray2[i1] = (int)converter1.ConvertFromString(context, culture, textArray1[i1]);
+                values[i] = (int)intConverter.ConvertFromString(context, culture, texts[i]);
             }
 
 
             // DNumber 需要 X 和 Y 的参数，需要的数组长度正好是2
-            if (textArray2.Length == 2)
+            if (values.Length == 2)
             {
                 // 返回转换过的 值
-                return new DNumber(textArray2[0], textArray2[1]);
+                return new DNumber(values[0], values[1]);
             }
 
             // 其他数量都存在异常
@@ -127,7 +127,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 // 先判断目标类型
                 if (destinationType == typeof(string))
                 {
-                    DNumber VALUE = (DNumber)value;
+                    DNumber number = (DNumber)value;
 
                     if (culture == null)
                     {
@@ -136,36 +136,35 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
                     // The separator is followed by a space, so X = 3, Y = 4 with "," gives "3, 4",
                     // which ConvertFrom reads back.
-                    string text1 = culture.TextInfo.ListSeparator + " ";
-                    TypeConverter converter1 = TypeDescriptor.GetConverter(typeof(int));
-                    string[] textArray1 = new string[2];
-                    int num1 = 0;
+                    string separator = culture.TextInfo.ListSeparator + " ";
+                    TypeConverter intConverter = TypeDescriptor.GetConverter(typeof(int));
+                    string[] texts = new string[2];
 
                     // 将 X Y 转换为 string
-                    textArray1[num1++] = converter1.ConvertToString(context, culture, VALUE.X);
-                    textArray1[num1++] = converter1.ConvertToString(context, culture, VALUE.Y);
+                    texts[0] = intConverter.ConvertToString(context, culture, number.X);
+                    texts[1] = intConverter.ConvertToString(context, culture, number.Y);
 
-                    return string.Join(text1, textArray1);
+                    return string.Join(separator, texts);
                 }
 
                 // 2. InstanceDescriptor
                 if (destinationType == typeof(InstanceDescriptor))
                 {
-                    DNumber VALUE = (DNumber)value;
+                    DNumber number = (DNumber)value;
 
                     // 返回类型类型的 构造函数
-                    ConstructorInfo info1 = typeof(DNumber).GetConstructor(new Type[] { typeof(int), typeof(int) });
+                    ConstructorInfo constructor = typeof(DNumber).GetConstructor(new Type[] { typeof(int), typeof(int) });
 
                     // If no (int, int) constructor is found, control falls through to the base
                     // ConvertTo.
-                    if (info1 != null)
+                    if (constructor != null)
                     {
                         // 返回一些信息
                         //  DNumber类型的构造函数
                         //  X 值
                         //  Y 值
                         //  表示该属性类型 可以作为自定义属性 可以被编辑器 编辑
-                        return new InstanceDescriptor(info1, new object[] { VALUE.X, VALUE.Y });
+                        return new InstanceDescriptor(constructor, new object[] { number.X, number.Y });
                     }
                 }
             }
@@ -191,17 +190,17 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             //  X 参数
             //  Y 参数
 
-            object textVal1 = propertyValues["X"];
+            object x = propertyValues["X"];
             // Both entries must be boxed ints; a missing key or any other type ends in
             // ArgumentException.
-            object textVal2 = propertyValues["Y"];
+            object y = propertyValues["Y"];
 
 
             // 如果参数不为 null 且 两个参数类型均为 int
-            if ((textVal1 != null && textVal2 != null) && ((textVal1 is int) && (textVal2 is int)))
+            if ((x != null && y != null) && ((x is int) && (y is int)))
             {
                 // 就返回 一个 新的 DNumber对象
-                return new DNumber((int)textVal1, (int)textVal2);
+                return new DNumber((int)x, (int)y);
             }
 
             // 否则 抛出异常
@@ -228,9 +227,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         // 用于提供类型
         {
             // 获取指定类型 DNumber 的指定属性
-            PropertyDescriptorCollection p1 = TypeDescriptor.GetProperties(typeof(DNumber), attributes);
+            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(typeof(DNumber), attributes);
             // 根据指定的字符顺序进行排序
-            return p1.Sort(new string[] { "X", "Y" });
+            return properties.Sort(new string[] { "X", "Y" });
         }
 
         /// <summary>
