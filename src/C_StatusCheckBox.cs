@@ -182,15 +182,15 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             this.lblTitle.Location = new Point(0, 0);
 
             // 是
-            this.chkTrue.Location = new System.Drawing.Point(this.lblTitle.Width + 6, 0);
+            this.chkTrue.Location = new System.Drawing.Point(this.lblTitle.Width + ControlsConst.CONTROLSPACE, 0);
             // chkFalse is placed using chkTrue.Width, so chkTrue must be sized first. For example,
             // a label width of 35 puts chkTrue at x = 41, and if chkTrue ends up 36 wide, chkFalse
             // goes at 35 + 36 + 6 = 77.
-            this.chkTrue.Size = new System.Drawing.Size(this.Width - this.lblTitle.Width - 6, this.Height);
+            this.chkTrue.Size = new System.Drawing.Size(this.Width - this.lblTitle.Width - ControlsConst.CONTROLSPACE, this.Height);
 
             // 否
-            this.chkFalse.Location = new System.Drawing.Point(this.lblTitle.Width + chkTrue.Width + 6, 0);
-            this.chkFalse.Size = new System.Drawing.Size(this.Width - this.lblTitle.Width - 6, this.Height);
+            this.chkFalse.Location = new System.Drawing.Point(this.lblTitle.Width + chkTrue.Width + ControlsConst.CONTROLSPACE, 0);
+            this.chkFalse.Size = new System.Drawing.Size(this.Width - this.lblTitle.Width - ControlsConst.CONTROLSPACE, this.Height);
         }
 
         #endregion 保护方法

@@ -422,19 +422,19 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             if (LablePositionValue == LablePosition.Left)
             {
                 lblTitle.Location = new Point(0, 0);
-                checkedListBox.Location = new Point(lblTitle.Width + 6, 0);
+                checkedListBox.Location = new Point(lblTitle.Width + ControlsConst.CONTROLSPACE, 0);
                 // Example: with a width of 193 and a label width of 43, the list starts at x = 49
                 // and is 193 - 43 - 6 = 144 wide.
-                checkedListBox.Size = new Size(this.Width - lblTitle.Width - 6, this.Height);
+                checkedListBox.Size = new Size(this.Width - lblTitle.Width - ControlsConst.CONTROLSPACE, this.Height);
             }
 
             else if (LablePositionValue == LablePosition.Top)
             {
                 lblTitle.Location = new Point(0, 0);
-                checkedListBox.Location = new Point(0, lblTitle.Height + 6);
+                checkedListBox.Location = new Point(0, lblTitle.Height + ControlsConst.CONTROLSPACE);
                 // Example: with a height of 98 and a label height of 17, the list starts at y = 23
                 // and is 98 - 17 - 6 = 75 high.
-                checkedListBox.Size = new Size(this.Width, this.Height - lblTitle.Height - 6);
+                checkedListBox.Size = new Size(this.Width, this.Height - lblTitle.Height - ControlsConst.CONTROLSPACE);
             }
         }
 

@@ -91,7 +91,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 {
                     // Ticks each second though the time shows only minutes, so the label changes
                     // within one second of the minute.
-                    timerDateText.Interval = 1000; //1秒间隔  
+                    timerDateText.Interval = ControlsConst.TIMER_INTERVAL; //1秒间隔  
                     timerDateText.Start();
                 }
                 else
@@ -137,7 +137,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
             if (this._isTimer)
             {
-                this.lblTime.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm");
+                this.lblTime.Text = DateTime.Now.ToString(ControlsConst.DATETIME_FORMAT_YYYYMMDDHHMM);
                 this.lblTime.TextAlign = ContentAlignment.MiddleRight;
             }
             else
@@ -152,7 +152,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
             if (_isTimer)
             {
-                timerDateText.Interval = 1000; //1秒间隔  
+                timerDateText.Interval = ControlsConst.TIMER_INTERVAL; //1秒间隔  
                 timerDateText.Start();
             }
 
@@ -252,7 +252,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         #region 事件
         private void timerDateText_Tick(object sender, EventArgs e)
         {
-            lblTime.Text = DateTime.Now.ToString("yyyy/MM/dd HH:mm");
+            lblTime.Text = DateTime.Now.ToString(ControlsConst.DATETIME_FORMAT_YYYYMMDDHHMM);
         }
         #endregion
 
