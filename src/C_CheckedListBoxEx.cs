@@ -157,7 +157,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 // "B" give "A;B".
                 if (text.Length != 0)
                 {
-                    text.Append(";" + GetItemText(item));
+                    text.Append(ControlsConst.MULTIPLE_TEXT_SEPARATOR + GetItemText(item));
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 // Values are joined with "," here, while GetCheckedText uses ";" between texts.
                 if (text.Length != 0)
                 {
-                    text.Append("," + GetItemValue(item));
+                    text.Append(ControlsConst.MULTIPLE_VALUE_SEPARATOR + GetItemValue(item));
                 }
                 else
                 {

@@ -25,12 +25,12 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// <summary>
         /// dkGroupBox控件关闭的时候控件左上方显示的符号。
         /// </summary>
-        private string _closingMark = "▲";
+        private string _closingMark = ControlsConst.CLOSING_MARK;
 
         /// <summary>
         /// dkGroupBox控件打开的时候控件左上方显示的符号。
         /// </summary>
-        private string _openingMark = "▼";
+        private string _openingMark = ControlsConst.OPENING_MARK;
 
         /// <summary>
         /// dkGroupBox控件是否处于打开状态。
@@ -220,7 +220,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// dkGroupBox控件关闭时图标的设定和取得
         /// </summary>
         [Browsable(true)]
-        [DefaultValue("▲")]
+        [DefaultValue(ControlsConst.CLOSING_MARK)]
         [Description("dkGroupBox控件关闭时图标的设定和取得。")]
         public string ClosingMark
         {
@@ -240,7 +240,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// dkGroupBox控件打开时图标的设定和取得
         /// </summary>
         [Browsable(true)]
-        [DefaultValue("▼")]
+        [DefaultValue(ControlsConst.OPENING_MARK)]
         [Description("dkGroupBox控件展开时图标的设定和取得。")]
         public string OpeningMark
         {
@@ -350,11 +350,11 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 {
                     // For example, "Search" becomes "Search ▼". On the next pass DeleteRightString
                     // removes the " ▼" before a new mark is added, so marks never pile up.
-                    this.Text = string.Format("{0}{1}{2}", this.Text, " ", this._openingMark);
+                    this.Text = string.Format("{0}{1}{2}", this.Text, ControlsConst.SPACE_MARK, this._openingMark);
                 }
                 else
                 {
-                    this.Text = string.Format("{0}{1}{2}", this.Text, " ", this._closingMark);
+                    this.Text = string.Format("{0}{1}{2}", this.Text, ControlsConst.SPACE_MARK, this._closingMark);
                 }
             }
 
@@ -375,7 +375,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             {
                 // This strips the search string plus the single space in front of it. For example,
                 // "Search ▼" has length 8, so Substring(0, 8 - 1 - 1) gives "Search".
-                source = source.Substring(0, source.Length - search.Length - " ".Length);
+                source = source.Substring(0, source.Length - search.Length - ControlsConst.SPACE_MARK.Length);
             }
             return source;
         }
@@ -400,9 +400,9 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
             // The text matches only when it ends with a space followed by the search string, and
             // is at least that long.
-            if (" ".Length + search.Length <= source.Length)
+            if (ControlsConst.SPACE_MARK.Length + search.Length <= source.Length)
             {
-                if (source.LastIndexOf(string.Format("{0}{1}", " ", search)) == source.Length - search.Length - " ".Length)
+                if (source.LastIndexOf(string.Format("{0}{1}", ControlsConst.SPACE_MARK, search)) == source.Length - search.Length - ControlsConst.SPACE_MARK.Length)
                 {
                     return true;
                 }
