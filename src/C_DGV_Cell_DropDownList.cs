@@ -21,16 +21,16 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                 txtDropDownList.Text = this.Value.ToString();
             }
 
-            var dataGridViewCell = (C_DGV_Column_DropDownList)OwningColumn;
+            var owningColumn = (C_DGV_Column_DropDownList)OwningColumn;
 
             // Display and value members are set before DataSource so binding uses them.
-            txtDropDownList.DisplayMember = dataGridViewCell.DisplayMember;
-            txtDropDownList.ValueMember = dataGridViewCell.ValueMember;
+            txtDropDownList.DisplayMember = owningColumn.DisplayMember;
+            txtDropDownList.ValueMember = owningColumn.ValueMember;
 
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             // The source is bound after the base call and the text assignment above.
-            txtDropDownList.DataSource = dataGridViewCell.DataSource;
+            txtDropDownList.DataSource = owningColumn.DataSource;
         }
 
         public override Type EditType

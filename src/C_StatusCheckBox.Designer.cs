@@ -87,7 +87,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             this.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.Name = "C_StatusCheckBox";
             this.Size = new System.Drawing.Size(124, 25);
-            this.SizeChanged += new System.EventHandler(this.CheckedBoxListEx_SizeChanged);
+            this.SizeChanged += new System.EventHandler(this.C_StatusCheckBox_SizeChanged);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

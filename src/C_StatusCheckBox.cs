@@ -200,7 +200,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         /// <summary>
         /// 控件大小改变。
         /// </summary>
-        private void CheckedBoxListEx_SizeChanged(object sender, EventArgs e)
+        private void C_StatusCheckBox_SizeChanged(object sender, EventArgs e)
         {
             // Box sizes come from this control's Width and Height, so recompute them on every
             // resize.

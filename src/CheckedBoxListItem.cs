@@ -121,14 +121,14 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
             int i = this.ParentControl.Items.IndexOf(this);
 
-            // _canSynchronizeFlag stops re-entry: SetItemCheckState raises ItemCheck, which can
+            // _isSynchronizing stops re-entry: SetItemCheckState raises ItemCheck, which can
             // set Checked again and call back into this method.
             if (0 <= i && ParentControl.GetItemCheckState(i) != this.Checked
-                && !_canSynchronizeFlag)
+                && !_isSynchronizing)
             {
-                _canSynchronizeFlag = true;
+                _isSynchronizing = true;
                 ParentControl.SetItemCheckState(i, this.Checked);
-                _canSynchronizeFlag = false;
+                _isSynchronizing = false;
             }
         }
 
@@ -144,7 +144,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
         private C_CheckedListBox _parentControl = null;//父容器
 
-        bool _canSynchronizeFlag = false;//是否能够同步的标记
+        bool _isSynchronizing = false;//是否正在同步的标记
 
         #endregion
     }

@@ -46,8 +46,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
 
             // The starting BackColor becomes the normal colour that SetBackColor returns to.
             _backgroundColor = BackColor;
-            this.BackColorChanged += new EventHandler(this.DKTextBox_BackColorChanged);
-            this.TextChanged += new EventHandler(this.DKTextBox_TextChanged);
+            this.BackColorChanged += new EventHandler(this.DKComboBox_BackColorChanged);
+            this.TextChanged += new EventHandler(this.DKComboBox_TextChanged);
         }
         #endregion
         #region 属性
@@ -117,16 +117,16 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             }
         }
 
-        private void DKTextBox_TextChanged(object sender, EventArgs e)
+        private void DKComboBox_TextChanged(object sender, EventArgs e)
         {
             // Text changes have to re-run the check because emptiness decides the required-input
             // colour.
             SetBackColor();
         }
 
-        private void DKTextBox_BackColorChanged(object sender, EventArgs e)
+        private void DKComboBox_BackColorChanged(object sender, EventArgs e)
         {
-            //必须在这个方法里面去掉 this.BackColorChanged += new EventHandler(this.DKTextBox_BackColorChanged);
+            //必须在这个方法里面去掉 this.BackColorChanged += new EventHandler(this.DKComboBox_BackColorChanged);
             //否则就会出现对象已经释放的异常。
             SetBackColor();
         }
@@ -160,7 +160,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         {
             // The handler is removed while BackColor is written so the change does not re-enter
             // SetBackColor.
-            BackColorChanged -= new EventHandler(this.DKTextBox_BackColorChanged);
+            BackColorChanged -= new EventHandler(this.DKComboBox_BackColorChanged);
             // Order matters: an empty required field shows the required colour even when _hasError
             // is also set.
             if (_mustInput && string.IsNullOrEmpty(Text))
@@ -177,7 +177,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             }
             // This line removes the handler again rather than re-adding it, so after the first
             // call later BackColor changes no longer trigger SetBackColor.
-            BackColorChanged -= new EventHandler(this.DKTextBox_BackColorChanged);
+            BackColorChanged -= new EventHandler(this.DKComboBox_BackColorChanged);
         }
 
         /// <summary>
