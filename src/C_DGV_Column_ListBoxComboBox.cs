@@ -94,8 +94,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         {
             get
             {
-                C_DGV_Cell_ListBoxComboBox cell = CellTemplate as C_DGV_Cell_ListBoxComboBox;
-                return cell;
+                return CellTemplate as C_DGV_Cell_ListBoxComboBox;
             }
         }
 

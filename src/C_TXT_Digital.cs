@@ -114,8 +114,8 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
                     this._number = value;
                     // Unlike the other setters, this one always reformats the text, because a new
                     // precision changes the number of decimal places as well as the range.
-                    bool isChange = this.SetNumberValue();
-                    isChange = !this.SetRejectCharsPattern() && isChange;
+                    this.SetNumberValue();
+                    this.SetRejectCharsPattern();
                     this.SetText(this.Text);
                 }
             }

@@ -193,8 +193,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             {
                 // A subclass may replace the value in SetFilter. The getter returns the filtered
                 // object, not the one that was assigned.
-                object filter = SetFilter(value);
-                _dataSource = filter;
+                _dataSource = SetFilter(value);
                 // Items are rebuilt only once DataSource, DisplayMember and ValueMember are all
                 // set, so the three can be assigned in any order.
                 SetDataSourceItems();

@@ -101,8 +101,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         {
             get
             {
-                C_DGV_Cell_Code cell = this.CellTemplate as C_DGV_Cell_Code;
-                return cell;
+                return this.CellTemplate as C_DGV_Cell_Code;
             }
         }
     }

@@ -158,8 +158,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
             {
                 // Converts the decimal to the column's value type, for example 12.5 to a double
                 // for a double column.
-                object convertedValue = (txtDigital.DataValue as IConvertible).ToType(this.ValueType, null);
-                return convertedValue;
+                return (txtDigital.DataValue as IConvertible).ToType(this.ValueType, null);
             }
         }
         /// <summary>
@@ -337,8 +336,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.BaseControls
         {
             get
             {
-                C_DGV_Cell_Digital cell = this.CellTemplate as C_DGV_Cell_Digital;
-                return cell;
+                return this.CellTemplate as C_DGV_Cell_Digital;
             }
         }
 
